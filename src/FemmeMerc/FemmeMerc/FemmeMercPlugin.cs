@@ -6,6 +6,9 @@ using System.Reflection;
 using MonoMod.RuntimeDetour;
 using UnityEngine;
 
+[assembly: R2API.Utils.ManualNetworkRegistration]
+[assembly: EnigmaticThunder.Util.ManualNetworkRegistration]
+
 namespace FemmeMerc
 {
     [BepInPlugin("com.alriVia.FemmeMerc", "Femme Merc", "1.1.4")]
