@@ -18,11 +18,17 @@ namespace MonoMod.RuntimeDetour
 
         private readonly MethodBase method;
         private readonly Delegate target;
+        private readonly Func<Action<object>, Delegate> makeOrig;
 
         public Hook(MethodBase from, Delegate to)
         {
             method = from;
             target = to;
+            // Compiles once how a next step of the chain becomes the orig delegate of the type that the hook takes.
+            Type origType = to.GetType().GetMethod("Invoke").GetParameters()[0].ParameterType;
+            ParameterExpression next = Expression.Parameter(typeof(Action<object>));
+            ParameterExpression self = Expression.Parameter(origType.GetMethod("Invoke").GetParameters()[0].ParameterType);
+            makeOrig = Expression.Lambda<Func<Action<object>, Delegate>>(Expression.Lambda(origType, Expression.Invoke(next, self), self), next).Compile();
             Apply();
         }
 
@@ -69,11 +75,7 @@ namespace MonoMod.RuntimeDetour
                 chain[0].method.Invoke(self, null);
                 return;
             }
-            Type origType = chain[i].target.GetType().GetMethod("Invoke").GetParameters()[0].ParameterType;
-            ParameterExpression parameter = Expression.Parameter(origType.GetMethod("Invoke").GetParameters()[0].ParameterType);
-            Action<object> next = nextSelf => Call(chain, i - 1, nextSelf);
-            Delegate orig = Expression.Lambda(origType, Expression.Invoke(Expression.Constant(next), parameter), parameter).Compile();
-            chain[i].target.DynamicInvoke(orig, self);
+            chain[i].target.DynamicInvoke(chain[i].makeOrig(nextSelf => Call(chain, i - 1, nextSelf)), self);
         }
     }
 }
