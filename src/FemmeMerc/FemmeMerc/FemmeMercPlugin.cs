@@ -115,7 +115,7 @@ namespace FemmeMerc
 
                 MercBodyFemMercSkinDefinitionSkin.icon = assetBundle.LoadAsset<Sprite>(@"Assets\SkinMods\FemmeMerc\Icons\FemMercSkinDefinitionIcon.png");
 
-                (MercBodyFemMercSkinDefinitionSkin as ScriptableObject).name = skinName;
+                MercBodyFemMercSkinDefinitionSkin.name = skinName;
                 MercBodyFemMercSkinDefinitionSkin.nameToken = "Shinobi";
                 MercBodyFemMercSkinDefinitionSkin.rootObject = model;
                 MercBodyFemMercSkinDefinitionSkin.baseSkins = new RoR2.SkinDef[]
@@ -179,7 +179,7 @@ namespace FemmeMerc
 
                 MercBodyFemMercMonsoonSkinDefinitionSkin.icon = assetBundle.LoadAsset<Sprite>(@"Assets\SkinMods\FemmeMerc\Icons\FemMercMonsoonSkinDefinitionIcon.png");
 
-                (MercBodyFemMercMonsoonSkinDefinitionSkin as ScriptableObject).name = skinName;
+                MercBodyFemMercMonsoonSkinDefinitionSkin.name = skinName;
                 MercBodyFemMercMonsoonSkinDefinitionSkin.nameToken = "Akuma";
                 MercBodyFemMercMonsoonSkinDefinitionSkin.rootObject = model;
                 MercBodyFemMercMonsoonSkinDefinitionSkin.baseSkins = new RoR2.SkinDef[]
@@ -243,7 +243,7 @@ namespace FemmeMerc
 
                 MercBodyFemMercSkinDefinition_JokeSkin.icon = assetBundle.LoadAsset<Sprite>(@"Assets\SkinMods\FemmeMerc\Icons\FemMercSkinDefinition_JokeIcon.png");
 
-                (MercBodyFemMercSkinDefinition_JokeSkin as ScriptableObject).name = skinName;
+                MercBodyFemMercSkinDefinition_JokeSkin.name = skinName;
                 MercBodyFemMercSkinDefinition_JokeSkin.nameToken = "Shinobi, Wielder of the Golden Spork";
                 MercBodyFemMercSkinDefinition_JokeSkin.rootObject = model;
                 MercBodyFemMercSkinDefinition_JokeSkin.baseSkins = new RoR2.SkinDef[]
@@ -319,7 +319,7 @@ namespace FemmeMerc
 
                 MercBodyFemMercMonsoonSkinDefinition_JokeSkin.icon = assetBundle.LoadAsset<Sprite>(@"Assets\SkinMods\FemmeMerc\Icons\FemMercMonsoonSkinDefinition_JokeIcon.png");
 
-                (MercBodyFemMercMonsoonSkinDefinition_JokeSkin as ScriptableObject).name = skinName;
+                MercBodyFemMercMonsoonSkinDefinition_JokeSkin.name = skinName;
                 MercBodyFemMercMonsoonSkinDefinition_JokeSkin.nameToken = "Akuma, Wielder of the Golden Spork";
                 MercBodyFemMercMonsoonSkinDefinition_JokeSkin.rootObject = model;
                 MercBodyFemMercMonsoonSkinDefinition_JokeSkin.baseSkins = new RoR2.SkinDef[]
